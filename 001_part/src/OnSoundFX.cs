@@ -1,0 +1,10 @@
+using UnityEngine;
+public class OnSoundFX : OnOffSwitcher {
+		void Awake(){
+			// Looked up in Awake so the handler is attached before Start invokes action.
+			var klocki=Find<PtakiLogic>("ptaki");
+			action+=delegate(bool x, bool instant) {
+				klocki.TurnSoundFX(x,instant);
+			};
+		}
+}

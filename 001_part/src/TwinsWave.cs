@@ -1,0 +1,24 @@
+using UnityEngine;
+
+public class TwinsWave : IWave
+{
+	public TwinsWave ()
+	{
+	}
+
+	public override string WaveName(){
+		return "The Twins";
+	}
+
+    public override float GenerateWave (WaveManager my, float angle){
+        int numObstacles  = 3;
+		for (int i = 0; i < numObstacles; i++)
+		{
+			int obsNum = i;
+			// With 3 slots this skips index 1, so only 0 and 2 spawn.
+			if(obsNum == numObstacles - 2) continue;
+			my.SpawnObstacle(angle, obsNum, numObstacles, 1.5f);
+		}
+		return 0;
+	}
+}
