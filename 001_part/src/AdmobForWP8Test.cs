@@ -2,7 +2,7 @@ using UnityEngine;
 using AdmobForWP8;
 
 /// <summary>
-/// Test behaviour that shows the device name from Class1 as one large label centred on the screen.
+/// Test behaviour that shows the device name from DeviceInfo as one large label centred on the screen.
 /// </summary>
 public class AdmobForWP8Test : MonoBehaviour
 {
@@ -21,7 +21,7 @@ public class AdmobForWP8Test : MonoBehaviour
 		// The screen size is read once here, so the label keeps its start-up size if the screen
 		// later resizes.
 		m_ScreenRectangle = new Rect(0.0f, 0.0f, (float)Screen.width, (float)Screen.height);
-		m_DeviceName = Class1.GetDeviceName;
+		m_DeviceName = DeviceInfo.GetDeviceName;
 		
 		m_GUIStyle = new GUIStyle();
 		m_GUIStyle.fontSize = 32;

@@ -18,7 +18,7 @@ public class DistributeButtons : MyMono {
 		/// Valid only for pos &lt; elements and elements &lt;= 5; anything outside that range
 		/// throws.
 		/// </summary>
-		public float distScreenX(int elements, int pos) {
+		public static float distScreenX(int elements, int pos) {
 				return distr[elements][pos];			
 		}
 

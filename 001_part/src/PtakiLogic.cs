@@ -278,7 +278,7 @@ public class PtakiLogic : MyMono  {
 		}
 	}
 	
-	public void AddPoints(int point, bool multiple)
+	public void AddPoints(int point, bool multiple = false)
 	{
 		if (multiple)
 		{

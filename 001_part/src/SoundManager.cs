@@ -94,12 +94,12 @@ public class SoundManager : MyMono {
 			onWing.PlayDelayed(delay);
 	}
 
-	public void PlayPentagram (float delay) {
+	public void PlayPentagram (float delay = 0) {
 		if (soundOn)
 			onPentagram.PlayDelayed(delay);
 	}
 
-	public void PlayQuadHit (float delay) {
+	public void PlayQuadHit (float delay = 0) {
 		if (soundOn)
 			onQuadHit.PlayDelayed(delay);
 	}

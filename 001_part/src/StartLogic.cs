@@ -81,29 +81,29 @@ public class StartLogic : MyMono {
 
 	/// <summary>
 	/// Each credit step checks the state again after its wait so the credits stop as soon as the
-	/// game leaves WELCOME.
+	/// game leaves WELCOME_SCREEN.
 	/// </summary>
 	IEnumerator credits () {
 		float textStanding = 4f;
 		float pauseTime = 4f;
-		if (ptakiLogic.gameState == PtakiLogic.GameState.WELCOME) {
+		if (ptakiLogic.gameState == PtakiLogic.GameState.WELCOME_SCREEN) {
 			TextManager casualties = Find<TextManager>("title");
 			TextManager highscore = Find<TextManager>("highscore");
 			highscore.FlashText("A\n\nProduction", textStanding);
 			casualties.FlashText("Northgate Studios", textStanding);
 			// With the values above, each of the first two pages waits 4 * 1.15 = 4.6 s.
 			yield return new WaitForSeconds (pauseTime * 1.15f);
-			if (ptakiLogic.gameState == PtakiLogic.GameState.WELCOME) {
+			if (ptakiLogic.gameState == PtakiLogic.GameState.WELCOME_SCREEN) {
 				TextManager the = Find<TextManager>("the");
 				TextManager dodgers = Find<TextManager>("dodgers");
 				the.FlashText("THE", textStanding * 1f);
 				dodgers.FlashText("DODGERS", textStanding * 1f);
 				yield return new WaitForSeconds (pauseTime * 1.15f);
-				if (ptakiLogic.gameState == PtakiLogic.GameState.WELCOME) {
+				if (ptakiLogic.gameState == PtakiLogic.GameState.WELCOME_SCREEN) {
 					highscore.FlashText("Programming & Graphics", textStanding);
 					casualties.FlashText("Jordan", textStanding);
 					yield return new WaitForSeconds (pauseTime);
-					if (ptakiLogic.gameState == PtakiLogic.GameState.WELCOME) {
+					if (ptakiLogic.gameState == PtakiLogic.GameState.WELCOME_SCREEN) {
 						highscore.FlashText("Music & Sound FX", textStanding);
 						casualties.FlashText("K.L.M", textStanding);
 					}
@@ -213,7 +213,7 @@ public class StartLogic : MyMono {
 		iTween.FadeTo (ring, iTween.Hash ("amount", 0f, "time", 0.5f));
 	}
 
-	public void Show (bool showCenter) {
+	public void Show (bool showCenter = true) {
 		if (closeApp) {
 			Application.Quit();
 			throw new Exception();

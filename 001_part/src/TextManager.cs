@@ -142,12 +142,12 @@ public class TextManager : MyMono
         }
     }
 
-    public void ShowText(float duration)
+    public void ShowText(float duration = -1)
     {
         FlashText(null, duration, null);
     }
 
-    public void FlashText(string message, float duration)
+    public void FlashText(string message = null, float duration = -1)
     {
         FlashText(message, duration, null);
     }
