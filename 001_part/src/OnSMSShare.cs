@@ -19,7 +19,7 @@ public class OnSMSShare : MyMgr {
 			// Here the click plays before the pulse starts; the other buttons pulse first.
 			soundManger().PlayClick();
 			changer.PulseText();
-			var bestScore=0;
+			var bestScore=Find<PtakiLogic>("ptaki").najWyn;
             string mesage="I've scored "+bestScore+" points in "+title+" - "+androidLink;
 			AdMobPlugin.Share("Share the score via",mesage);
         }
