@@ -154,18 +154,20 @@ public static class GameScene
 		string[] icons = { "casualties_icon", "x", "birds_icon", "b", "figures_icon", "f" };
 		for (int i = 0; i < icons.Length; i += 2)
 		{
-			Text(icons[i], 0.05f, 0.9f - i * 0.02f).guiText.text = icons[i + 1];
-			GameObject.Find(icons[i]).AddComponent<MetaPoints>();
-			Text(icons[i] + "_no", 0.12f, 0.9f - i * 0.02f);
+			GameObject icon = Text(icons[i], 0.05f, 0.9f - i * 0.02f);
+			icon.guiText.text = icons[i + 1];
+			icon.AddComponent<MetaPoints>();
+			Text(icons[i] + "_no", 0.12f, 0.9f - i * 0.02f, icon);
 		}
 
 		var tips = Make("controlTips");
 		tips.AddComponent<Tutorial>();
 		Make("2touches", tips).AddComponent<SpriteRenderer>();
-		Text("controlTipInfo", 0.5f, 0.05f, tips);
+		Text("controlTipInfo", 0.5f, 0.05f, tips).GetComponent<TextManager>().transitions = TextManager.TransitionType.FADE_IN_OUT;
 		Make("taptap").AddComponent<OnSidePress>();
 		Text("tutorialQuestion", 0.5f, 0.6f);
 		var question = Text("adsQuestion", 0.5f, 0.6f);
+		question.GetComponent<TextManager>().transitions = TextManager.TransitionType.FADE_IN_OUT;
 		var dialog = question.AddComponent<AdsQuestionLogic>();
 		dialog.positive = Answer("yes", "Yes", true, question);
 		dialog.negative = Answer("no", "No", false, question);
@@ -183,7 +185,6 @@ public static class GameScene
 	static AdsAnswer Answer(string name, string text, bool positive, GameObject dialog)
 	{
 		GameObject go = Button(name, text, 0.5f, 0.5f, dialog);
-		go.guiText.color = new Color(1, 1, 1, 0);
 		var answer = go.AddComponent<AdsAnswer>();
 		answer.positiveAnswer = positive;
 		go.AddComponent<TutorialAnswer>().positiveAnswer = positive;
