@@ -100,6 +100,10 @@ public static class GameScene
 		var ads = Make("mon").AddComponent<Ads>();
 		ads.useChartboost = true;
 		ads.useBanners = true;
+		// The ad test buttons: cache a Chartboost ad, show one, and one that only takes the tap.
+		Label("cacheAd", "Cache ad", 0.3f, 0.02f).AddComponent<ShareLogic>();
+		Label("showAd", "Show ad", 0.5f, 0.02f).AddComponent<StatsLogic>();
+		Label("rateAd", "Rate ad", 0.7f, 0.02f).AddComponent<RateLogic>();
 
 		Make("start2").AddComponent<StartLogic>().themesColors = new[] {
 			new Color(0.2f, 0.4f, 0.8f), new Color(0.2f, 0.7f, 0.3f), new Color(0.8f, 0.6f, 0.2f), new Color(0.6f, 0.3f, 0.7f) };

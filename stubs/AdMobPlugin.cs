@@ -71,7 +71,11 @@ public static class AdMobPlugin
 		}
 	}
 
-	public static void HideBannerView() { Say("banner hidden"); }
+	public static void HideBannerView()
+	{
+		bannerClick = null;
+		Say("banner hidden");
+	}
 
 	public static void ShowiAdBanner(OnResult closed)
 	{
@@ -79,7 +83,11 @@ public static class AdMobPlugin
 		bannerClick = closed;
 	}
 
-	public static void HideiAdBanner() { Say("iAd banner hidden"); }
+	public static void HideiAdBanner()
+	{
+		bannerClick = null;
+		Say("iAd banner hidden");
+	}
 
 	public static void ShowChartboostAd(OnShowChartboostAd closed)
 	{
