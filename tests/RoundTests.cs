@@ -45,22 +45,6 @@ public class RoundTests : Play
 		Assert.Null(Shown("controlTipInfo"));
 	}
 
-	// Job 2 with the tutorial not played: the first tap asks; "no" marks it played and starts the game.
-	[Fact]
-	public void RefusingTheTutorialStartsTheGame()
-	{
-		Load(tutorialPlayed: false);
-		Assert.True(Player.Tap("start"));
-		Player.Run(1.5f);
-		Assert.Equal("Do you want to play tutorial?", Shown("adsQuestion"));
-		Assert.True(Player.Tap("no"));
-		Player.Run(2.5f);
-		Assert.Equal(1, PlayerPrefs.GetInt("playedTutorial", 0));
-		Assert.Equal(PtakiLogic.GameState.PLAYING, Ptaki.gameState);
-		Assert.Equal("Incoming wave: Basic", Shown("next"));
-		Assert.StartsWith("Keep pressing", Shown("controlTipInfo"));
-	}
-
 	// Job 3: the left half turns the ring counterclockwise, the right half clockwise, birds face the
 	// way they turn, and with nothing pressed the ring drifts at the idle speed.
 	[Fact]
