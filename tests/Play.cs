@@ -48,5 +48,14 @@ public abstract class Play
 
 	protected static PtakiLogic Ptaki { get { return Get<PtakiLogic>("ptaki"); } }
 
+	protected static WaveManager Waves { get { return Get<WaveManager>("ptaki"); } }
+
+	// The angle of a thing on the ring: 0 up, growing clockwise, as WaveManager.CalculatePosition.
+	protected static float Angle(Component c)
+	{
+		Vector3 p = c.transform.position;
+		return (float)Math.Atan2(p.x, p.y) * Mathf.Rad2Deg;
+	}
+
 	protected static List<string> Plugin { get { return AdMobPlugin.lines; } }
 }

@@ -6,14 +6,6 @@ public class PowerUpTests : Play
 {
 	static readonly string[] kinds = { "clone", "shield", "fist", "slowmotion", "godmode" };
 
-	static WaveManager Waves { get { return Get<WaveManager>("ptaki"); } }
-
-	static float Angle(Component c)
-	{
-		Vector3 p = c.transform.position;
-		return (float)Math.Atan2(p.x, p.y) * Mathf.Rad2Deg;
-	}
-
 	static int Points()
 	{
 		Player.Run(1);

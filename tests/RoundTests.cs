@@ -4,8 +4,6 @@ using Xunit;
 
 public class RoundTests : Play
 {
-	static WaveManager Waves { get { return Get<WaveManager>("ptaki"); } }
-
 	static float Speed { get { return Get<PointRotate>("ptaki").rotateSpeed; } }
 
 	// Twelve obstacles all round the circle: no bird gets through.

@@ -6,14 +6,6 @@ using Xunit;
 
 public class WaveTests : Play
 {
-	static WaveManager Waves { get { return Get<WaveManager>("ptaki"); } }
-
-	static float Angle(GameObject go)
-	{
-		Vector3 p = go.transform.position;
-		return (float)Math.Atan2(p.x, p.y) * Mathf.Rad2Deg;
-	}
-
 	// Job 4: the first wave is announced and spawns five obstacles on the circle, 30 degrees apart, that
 	// fly straight to the centre; there each scores a point per bird (two birds here, steered clear),
 	// the counter ticks up and the theme colour changes every changeThemeEvery points.
@@ -34,7 +26,7 @@ public class WaveTests : Play
 		{
 			Assert.InRange(spawned[i].magnitude, Waves.radius - 0.05f, Waves.radius);
 			if (i > 0)
-				Assert.InRange((Angle(wave[i]) - Angle(wave[i - 1]) + 360) % 360, 29.9f, 30.1f);
+				Assert.InRange((Angle(wave[i].transform) - Angle(wave[i - 1].transform) + 360) % 360, 29.9f, 30.1f);
 		}
 		Assert.Equal(start.themesColors[0], Ptaki.currentThemeColor);
 
@@ -62,8 +54,9 @@ public class WaveTests : Play
 	}
 
 	// The wave generator works in rounds (5, 7, 10, 14, 20, 29 waves): each opens with the next three
-	// wave types in order, then picks among those met so far; the opening wave is flagged as opening and numbered by round; within a round no wave follows itself; each spawn
-	// angle turns from the last by -150 plus 0 to 45 degrees in steps of 15.
+	// wave types in order, then picks among those met so far; the opening wave is flagged as opening
+	// and numbered by round; within a round no wave follows itself; each spawn angle turns from the
+	// last by -150 plus 0 to 45 degrees in steps of 15.
 	[Fact]
 	public void WavesComeInRoundsOfNewTypesAndNeverRepeatBackToBackWithinARound()
 	{
