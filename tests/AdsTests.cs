@@ -9,11 +9,7 @@ public class AdsTests : Play
 	// Steps frames until the plugin has said that line n times; returns the time.
 	static float Until(string line, int n = 1)
 	{
-		for (int i = 0; Plugin.Count(l => l == line) < n; i++)
-		{
-			Assert.True(i < 10000, "never: " + line);
-			Player.Step();
-		}
+		Until(() => Plugin.Count(l => l == line) >= n, 10000 * Player.frameTime);
 		return Time.time;
 	}
 

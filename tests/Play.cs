@@ -38,6 +38,16 @@ public abstract class Play
 		Player.Run(2);
 	}
 
+	// Steps frames until the condition holds, at most that many seconds.
+	protected static void Until(Func<bool> done, float seconds)
+	{
+		for (float t = 0; !done(); t += Player.frameTime)
+		{
+			Assert.True(t < seconds);
+			Player.Step();
+		}
+	}
+
 	protected static string Shown(string name)
 	{
 		string line = Player.Labels().FirstOrDefault(l => l.StartsWith(name + ": "));

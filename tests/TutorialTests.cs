@@ -13,16 +13,6 @@ public class TutorialTests : Play
 		Player.Run(2);
 	}
 
-	// Steps frames until the condition holds, at most that many seconds.
-	static void Until(Func<bool> done, float seconds)
-	{
-		for (float t = 0; !done(); t += Player.frameTime)
-		{
-			Assert.True(t < seconds);
-			Player.Step();
-		}
-	}
-
 	static void Tip(string text, float seconds) { Until(() => (Shown("controlTipInfo") ?? "").StartsWith(text), seconds); }
 
 	// Job 9: yes on the first start runs the guided steps up to the legends question; no then ends it.
