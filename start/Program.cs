@@ -38,6 +38,7 @@ class Program
 		}
 		if (words[0] == "hold" && words.Length == 3 && (words[1] == "left" || words[1] == "right") && float.TryParse(words[2], out seconds))
 		{
+			Player.Step(); // the finger is up for a frame, so each hold is a press of its own
 			Player.Press(Screen.width * (words[1] == "left" ? 0.1f : 0.9f), Screen.height / 2f);
 			Player.Run(seconds);
 			Player.Release();

@@ -138,7 +138,7 @@ namespace UnityEngine
 	// Kept in a file, so a second run remembers records and settings.
 	public static class PlayerPrefs
 	{
-		public static string path = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "dodgers", "PlayerPrefs.txt");
+		public static string path = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create), "dodgers", "PlayerPrefs.txt");
 		static Dictionary<string, int> values;
 		static string loadedFrom;
 
