@@ -29,6 +29,14 @@ public class MenuTests : Play
 		float[] bottomX = { 0.17f, 0.335f, 0.5f, 0.665f, 0.83f };
 		for (int i = 0; i < bottom.Length; i++)
 			Assert.Equal(bottomX[i], X(bottom[i]), 3);
+		// The bottom bar hides and comes back at the speed it is given, 0 at once.
+		var bar = Get<MenuPane2>("buttonsbg");
+		bar.Hide(0);
+		Player.Step();
+		Assert.Null(Shown("help"));
+		bar.Show(0.5f);
+		Player.Run(0.4f);
+		Assert.Equal("Help", Shown("help"));
 		Options();
 		Assert.False(options.isHidden());
 		Assert.Equal("Music", Shown("music"));

@@ -23,13 +23,18 @@ public class PowerUpTests : Play
 		return Angle(Ptaki.birds[0]);
 	}
 
-	// Sends that kind of power-up to the angle, as the tutorial does, until a bird takes it (3 s at most).
+	// Sends that kind of power-up 20 degrees clockwise of the angle, as the tutorial does; once it works,
+	// the ring turns clockwise into it until a bird takes it (3 s at most), and stops.
 	static PowerupLogic Send(int which, float angle)
 	{
-		Get<PowerUpManager>("ptaki").AddPowerUp(which, angle, 0);
+		Get<PowerUpManager>("ptaki").AddPowerUp(which, angle + 20, 0);
 		var logic = GameObject.Find(kinds[which] + "(Clone)").GetComponent<PowerupLogic>();
+		Until(() => logic.working, 3);
+		Player.Press(Screen.width, 10);
 		for (int i = 0; i < 150 && !logic.killed; i++)
 			Player.Step();
+		Player.Release();
+		Ptaki.horizontal = 0;
 		return logic;
 	}
 
@@ -106,6 +111,7 @@ public class PowerUpTests : Play
 		PtakLogic bird = Ptaki.birds[0];
 		Send(1, angle);
 		Assert.Equal(PowerupLogic.PowerType.SHIELD, bird.powerType);
+		angle = Angle(bird);
 		int before = Points();
 		GameObject obstacle = Waves.SpawnObstacle(angle, 0, 1, 1);
 		Player.Run(3.5f);
@@ -116,6 +122,7 @@ public class PowerUpTests : Play
 
 		Send(4, angle);
 		Assert.Equal(PowerupLogic.PowerType.GODMODE, bird.powerType);
+		angle = Angle(bird);
 		Waves.SpawnObstacle(angle, 0, 1, 1);
 		Waves.SpawnObstacle(angle, 0, 1, 1, 1);
 		Player.Run(4);

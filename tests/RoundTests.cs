@@ -105,5 +105,11 @@ public class RoundTests : Play
 		Player.Run(4);
 		Assert.Equal("High Score: 2", Shown("highscore"));
 		Assert.Equal("Casualties: 1", Shown("casualties"));
+		// A quick game over kills the birds with no game over, also when it leads to no tutorial.
+		Assert.True(Player.Tap("restart"));
+		Player.Run(2);
+		Ptaki.QuickGameOver(PtakiLogic.GameState.RESETING);
+		Assert.Empty(Ptaki.birds);
+		Assert.Equal(PtakiLogic.GameState.RESETING, Ptaki.gameState);
 	}
 }

@@ -107,6 +107,8 @@ public class RuleTests : Play
 	{
 		Load();
 		StartRound();
+		// No obstacle can hit the bird, so the round does not end by chance.
+		Ptaki.birds[0].GetComponent<Collider2D>().enabled = false;
 		Player.Press(Screen.width, 10);
 		Player.Run(2);
 		Player.Press(0, 10);

@@ -115,5 +115,13 @@ public class TutorialTests : Play
 		Assert.Equal(0, Rows("powerupRow"));
 		Assert.Equal("Start", Shown("start"));
 		Assert.Equal(PtakiLogic.GameState.WELCOME_SCREEN, Ptaki.gameState);
+		// With no transition, ShowText shows the cleared message again at once.
+		var tip = Get<TextManager>("controlTipInfo");
+		tip.transitions = TextManager.TransitionType.NONE;
+		tip.FlashText("Tip");
+		tip.ClearText();
+		Assert.Null(Shown("controlTipInfo"));
+		tip.ShowText();
+		Assert.Equal("Tip", Shown("controlTipInfo"));
 	}
 }

@@ -3,7 +3,8 @@ using Xunit;
 
 public class WelcomeTests : Play
 {
-	// Job 1: the camera fades in, music plays with its track number, credits roll, start is shown.
+	// Job 1: the camera fades in, music plays with its track number, credits roll, start is shown; the
+	// options panel, with the track number, is hidden at once, not slid away.
 	[Fact]
 	public void WelcomeScreenFadesInPlaysMusicAndRollsCredits()
 	{
@@ -13,7 +14,8 @@ public class WelcomeTests : Play
 		Color fade = GameObject.Find("iTween Camera Fade").guiTexture.color;
 		Assert.InRange(fade.a, 0.3f, 0.7f);
 		Assert.True(Get<AudioSource>("music").isPlaying);
-		Assert.Equal("1", Shown("MusicNo"));
+		Assert.Equal("1", Get<GUIText>("MusicNo").text);
+		Assert.Null(Shown("MusicNo"));
 		Assert.Equal("Start", Shown("start"));
 		Player.Run(2.5f);
 		Assert.Null(GameObject.Find("iTween Camera Fade"));

@@ -67,9 +67,9 @@ public class MenuPane : MyMono{
 		// pauseOnShow freezes time while shown; Hide sets timeScale back to 1, not to any earlier
 		// value.
 		if(pauseOnShow) Time.timeScale=0;
-		iTween.MoveTo(transform.parent.gameObject,iTween.Hash("position",startPosition,"time",defaultSpeed,"easetype",animationType,"ignoretimescale",ignoreTimeScale));
-		// animating clears after defaultSpeed, the same duration given to the tween.
-		delay(defaultSpeed,delegate(){
+		iTween.MoveTo(transform.parent.gameObject,iTween.Hash("position",startPosition,"time",speed,"easetype",animationType,"ignoretimescale",ignoreTimeScale));
+		// animating clears after speed, the same duration given to the tween.
+		delay(speed,delegate(){
 			animating=false;
 		});
 	}
@@ -83,8 +83,8 @@ public class MenuPane : MyMono{
 		hidden=true;
 		animating=true;
 		if(pauseOnShow) Time.timeScale=1;
-		iTween.MoveTo(transform.parent.gameObject,iTween.Hash("position",hiddenPosition,"time",defaultSpeed,"easetype",animationType,"ignoretimescale",ignoreTimeScale));
-		delay(defaultSpeed,delegate(){
+		iTween.MoveTo(transform.parent.gameObject,iTween.Hash("position",hiddenPosition,"time",speed,"easetype",animationType,"ignoretimescale",ignoreTimeScale));
+		delay(speed,delegate(){
 			animating=false;
 		});
 		

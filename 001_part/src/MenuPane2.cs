@@ -51,7 +51,7 @@ public class MenuPane2 : MonoBehaviour{
 	public void Spring(float speed){
 		if(!hidden) return;
 		hidden=false;
-		iTween.MoveTo(transform.parent.gameObject,iTween.Hash("position",startPosition,"time",defaultSpeed,"easetype",animationType,"ignoretimescale",ignoreTimeScale));
+		iTween.MoveTo(transform.parent.gameObject,iTween.Hash("position",startPosition,"time",speed,"easetype",animationType,"ignoretimescale",ignoreTimeScale));
 	}
 	
 	/// <summary>
@@ -60,12 +60,12 @@ public class MenuPane2 : MonoBehaviour{
 	public void Show(float speed){
 		if(!hidden) return;
 		hidden=false;
-		iTween.MoveTo(transform.parent.gameObject,iTween.Hash("position",startPosition,"time",defaultSpeed,"easetype",animationType,"ignoretimescale",ignoreTimeScale));
+		iTween.MoveTo(transform.parent.gameObject,iTween.Hash("position",startPosition,"time",speed,"easetype",animationType,"ignoretimescale",ignoreTimeScale));
 	}
 	
 	public void Hide(float speed){
 		if(hidden) return;
 		hidden=true;
-		iTween.MoveTo(transform.parent.gameObject,iTween.Hash("position",hiddenPosition,"time",defaultSpeed,"easetype",animationType,"ignoretimescale",ignoreTimeScale));
+		iTween.MoveTo(transform.parent.gameObject,iTween.Hash("position",hiddenPosition,"time",speed,"easetype",animationType,"ignoretimescale",ignoreTimeScale));
 	}
 }

@@ -96,7 +96,7 @@ public class PowerupLogic : MyMono
 				iTween.MoveTo(gameObject, iTween.Hash("x", 0, "y", 0, "time", 2));
 				iTween.FadeTo(gameObject, iTween.Hash("alpha", 0, "time", 1));
 			}
-			else if (coll.tag == "Bird")
+			else if (working && coll.tag == "Bird")
 			{
 				bool doTheKill = true;
 				switch(powerType)

@@ -161,8 +161,8 @@ public class PtakiLogic : MyMono  {
 	public void KillPtak(PtakLogic bird)
 	{
 		birds.Remove(bird);
-		// Removing before the count check lets the last death trigger game over; in the tutorial,
-		// or once the tutorial has ended to the welcome screen, no game over happens.
+		// Removing before the count check lets the last death trigger game over; only a game being
+		// played ends in one, so the tutorial, a quick game over and the welcome screen do not.
 		birdsMeta.SetPoints(birds.Count);
 		casualtiesNo++;
 		casualtiesMeta.SetPoints(casualtiesNo);
@@ -174,7 +174,7 @@ public class PtakiLogic : MyMono  {
 		if (birds.Count == 0)
 		{
 			checkBirdsFigureTime = 0;
-			if (gameState != GameState.TUTORIAL && gameState != GameState.WELCOME_SCREEN)
+			if (gameState == GameState.PLAYING)
 				GameOver(GameState.GAME_OVER);
 		} else if (bird.birdAge + 0.25f <= Time.time)
 		{

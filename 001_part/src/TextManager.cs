@@ -170,7 +170,13 @@ public class TextManager : MyMono
                 onHide.Invoke();
             }
 
-            base.guiText.text = message;
+            // A null message keeps the current text, which is how ShowText replays it.
+            if (message != null)
+            {
+                base.guiText.text = message;
+            }
+
+            show(base.gameObject);
         }
         else if (transitions == TransitionType.FADE_IN_OUT)
         {

@@ -16,7 +16,7 @@ public class TicTacWave : IWave {
 			if (i == 6) {
 				hw = true;
 				kI -=2;
-				kK = kI;
+				kK = kI - 1;
 			}
 			my.SpawnObstacle(angle, kK, count, .9f, hw ? 1.3f : 0f);
         }

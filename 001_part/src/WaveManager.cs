@@ -59,13 +59,12 @@ public class WaveManager : MyMono {
 		// A nextWaveTime of -1 means waves are stopped.
 		if (ptakiLogic.gameState == PtakiLogic.GameState.PLAYING && nextWaveTime != -1 && wavesEnumerator != null) {
 			if (nextWaveTime < Time.time) {
-				// Current is read before MoveNext, so the wave shown and generated is the one
-				// chosen in the previous step.
+				// The wave shown and generated is the one chosen in the previous step; MoveNext
+				// comes after generating, as it may pick this shared wave again and overwrite it.
 				IWave wave = wavesEnumerator.Current;
 				if (waveNext != null) {
 					waveNext.FlashText("Incoming wave: " + wave.WaveName(), 2);
 				}
-				wavesEnumerator.MoveNext();
 				if (wave.isOpening) {
 					waveInfo.FlashText("Wave " + wave.waveNumber, 1.5f);
 					soundManager.PlayDelayed(soundManager.onWave, .25f);
@@ -74,6 +73,7 @@ public class WaveManager : MyMono {
 				// The next wave is scheduled from the pause plus the extra time the wave itself
 				// returns.
 				nextWaveTime = Time.time + pauseBetweenWaves + wave.GenerateWave(this, wave.nextAngle);
+				wavesEnumerator.MoveNext();
 			}
 		}
 	}
