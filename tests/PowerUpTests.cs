@@ -31,8 +31,7 @@ public class PowerUpTests : Play
 		var logic = GameObject.Find(kinds[which] + "(Clone)").GetComponent<PowerupLogic>();
 		Until(() => logic.working, 3);
 		Player.Press(Screen.width, 10);
-		for (int i = 0; i < 150 && !logic.killed; i++)
-			Player.Step();
+		Until(() => logic.killed, 3);
 		Player.Release();
 		Ptaki.horizontal = 0;
 		return logic;
