@@ -18,16 +18,16 @@ public class OnSidePress : MyMono {
 
 	void Update() {
 		if (Input.GetMouseButton(0)) {
+			float half = Screen.width / 2f;
 			if (!pressed) {
 				pressed = true;
 				claimed = OnTap.isConsumed();
 				if (!claimed) {
 					clickStart = Time.realtimeSinceStartup;
-					lastClickLeft = Input.mousePosition.x < Screen.width / 2f;
+					lastClickLeft = Input.mousePosition.x < half;
 				}
 			}
 			if (!claimed) {
-				float half = Screen.width / 2f;
 				ptakiLogic.keyPressed = true;
 				ptakiLogic.keyLeftPressed = Input.mousePosition.x < half;
 				ptakiLogic.pressPower = Mathf.Min(1, Mathf.Abs(Input.mousePosition.x - half) / half);
