@@ -12,10 +12,10 @@ public class OnAbstractSocial : MyMgr{
 			public string iosLink="http://dodge.example/ios";
 			public string androidLink="http://dodge.example/android";
 			public string wp8Link="http://dodge.example/wp8";
-			private PtakiLogic klocki;
+			private PtakiLogic ptakiLogic;
             void Start(){
 				changer=GetComponent<TextChanger>();
-				klocki=Find<PtakiLogic>("ptaki");
+				ptakiLogic=Find<PtakiLogic>("ptaki");
 				// Start runs after Awake, so subclasses must set socialCheck there. An unavailable
 				// network blanks the label.
 				if(!socialCheck()) {
@@ -32,7 +32,7 @@ public class OnAbstractSocial : MyMgr{
 				changer.PulseText();
 				soundManger().PlayClick();
 				// The best score is read at tap time, so the latest value is shared.
-				bestScore=klocki.najWyn;
+				bestScore=ptakiLogic.najWyn;
                 string mesage="I've scored "+bestScore+" points in "+hash+" iOS "+iosLink+" Android "+androidLink+" WP8 "+wp8Link;
 				socialPublish(title,mesage,androidLink);
             }

@@ -2,9 +2,9 @@ using UnityEngine;
 public class OnSoundFX : OnOffSwitcher {
 		void Awake(){
 			// Looked up in Awake so the handler is attached before Start invokes action.
-			var klocki=Find<PtakiLogic>("ptaki");
+			var ptakiLogic=Find<PtakiLogic>("ptaki");
 			action+=delegate(bool x, bool instant) {
-				klocki.TurnSoundFX(x,instant);
+				ptakiLogic.TurnSoundFX(x,instant);
 			};
 		}
 }

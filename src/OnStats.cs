@@ -73,23 +73,23 @@ public class OnStats : MyMgr {
 	/// from the success callback, so unlocks run one after another and a failure stops the chain.
 	/// Nothing is sent once osioFig is confirmed.
 	/// </summary>
-	public void SendAchivements(MyPrefs.PrefVal osioFig,int confirmedMask,IEnumerator leaderIterator){
-		if(!leaderIterator.MoveNext()) return;
-		Figures.Figure leader=(Figures.Figure) leaderIterator.Current;
+	public void SendAchivements(MyPrefs.PrefVal osioFig,int confirmedMask,IEnumerator figureIterator){
+		if(!figureIterator.MoveNext()) return;
+		Figures.Figure figure=(Figures.Figure) figureIterator.Current;
 		if(!osioFig.isConfirmed()) {
-			if((leader.mask&osioFig.get())!=0 && (leader.mask&osioFig.getConfirmed())==0) {
+			if((figure.mask&osioFig.get())!=0 && (figure.mask&osioFig.getConfirmed())==0) {
 				if(AdMobPlugin.IsAuthenticated()){
-					AdMobPlugin.UnlockAchievement(leader.AndroidToken(),delegate(bool success) {
+					AdMobPlugin.UnlockAchievement(figure.AndroidToken(),delegate(bool success) {
 						if(success) {
 							// Adds this figure's bit, e.g. confirmed 0b01 with mask 0b10 becomes
 							// 0b11.
-							osioFig.confirm(osioFig.getConfirmed()|leader.mask);
-							SendAchivements(osioFig,confirmedMask,leaderIterator);
+							osioFig.confirm(osioFig.getConfirmed()|figure.mask);
+							SendAchivements(osioFig,confirmedMask,figureIterator);
 						}
 					});
 				}
 			} else {
-				SendAchivements(osioFig,confirmedMask,leaderIterator);
+				SendAchivements(osioFig,confirmedMask,figureIterator);
 			}
 		}
 	}

@@ -87,10 +87,10 @@ public class StartLogic : MyMono {
 		float textStanding = 4f;
 		float pauseTime = 4f;
 		if (ptakiLogic.gameState == PtakiLogic.GameState.WELCOME_SCREEN) {
-			TextManager casualties = Find<TextManager>("title");
+			TextManager title = Find<TextManager>("title");
 			TextManager highscore = Find<TextManager>("highscore");
 			highscore.FlashText("A\n\nProduction", textStanding);
-			casualties.FlashText("Northgate Studios", textStanding);
+			title.FlashText("Northgate Studios", textStanding);
 			// With the values above, each of the first two pages waits 4 * 1.15 = 4.6 s.
 			yield return new WaitForSeconds (pauseTime * 1.15f);
 			if (ptakiLogic.gameState == PtakiLogic.GameState.WELCOME_SCREEN) {
@@ -101,11 +101,11 @@ public class StartLogic : MyMono {
 				yield return new WaitForSeconds (pauseTime * 1.15f);
 				if (ptakiLogic.gameState == PtakiLogic.GameState.WELCOME_SCREEN) {
 					highscore.FlashText("Programming & Graphics", textStanding);
-					casualties.FlashText("Jordan", textStanding);
+					title.FlashText("Jordan", textStanding);
 					yield return new WaitForSeconds (pauseTime);
 					if (ptakiLogic.gameState == PtakiLogic.GameState.WELCOME_SCREEN) {
 						highscore.FlashText("Music & Sound FX", textStanding);
-						casualties.FlashText("K.L.M", textStanding);
+						title.FlashText("K.L.M", textStanding);
 					}
 				}
 			}

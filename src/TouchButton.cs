@@ -12,10 +12,10 @@ public class TouchButton : MyMono
 
     private void Start()
     {
-        MeshRenderer componentInChildren = base.gameObject.GetComponentInChildren<MeshRenderer>();
-        if (componentInChildren != null)
+        MeshRenderer meshRenderer = base.gameObject.GetComponentInChildren<MeshRenderer>();
+        if (meshRenderer != null)
         {
-            debugCube = componentInChildren.gameObject;
+            debugCube = meshRenderer.gameObject;
         }
 
         buttonCollider = base.gameObject.AddComponent<CircleCollider2D>();

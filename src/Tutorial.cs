@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class Tutorial : MyMono {
 
-    float upX = 0.7f, evenHigherX = 0.8f;
+    float upY = 0.7f, evenHigherY = 0.8f;
 	OnSidePress clickTrack;
 	SpriteRenderer touchesSprite;
 	TextManager touchesInfo;
@@ -19,7 +19,7 @@ public class Tutorial : MyMono {
 	TextManager tutorialQuestion;
 	PauseLogic pauseLogic;
 	SoundManager soundManager;
-	AdsQuestionLogic ads;
+	AdsQuestionLogic question;
 	PowerUpManager powerupManager;
 	TextManager figuresLegend;
 	TextManager powerupLegend;
@@ -42,7 +42,7 @@ public class Tutorial : MyMono {
 		// The flag is stored as 1 once the tutorial is finished or declined; any other stored
 		// value counts as not played.
 		playedTutorial = MyPrefs.GetInt("playedTutorial", 0) == 1;
-		ads = Find<AdsQuestionLogic>("adsQuestion");
+		question = Find<AdsQuestionLogic>("adsQuestion");
 	}
 
 	public bool HasPlayedTutorial () {
@@ -61,9 +61,9 @@ public class Tutorial : MyMono {
 		ptakiLogic.QuickGameOver(PtakiLogic.GameState.TUTORIAL);
 		delay(1, () => {
 			ptakiLogic.ResetGame(PtakiLogic.GameState.TUTORIAL);
-			ads.ask("Do you want to play tutorial?", (tutorialAnswer) => {
-				ads.clear();
-				tutorial2(backToMainOnFailure, tutorialAnswer);
+			question.ask("Do you want to play tutorial?", (tutorialAnswer) => {
+				question.clear();
+				onTutorialAnswer(backToMainOnFailure, tutorialAnswer);
 			});
 		});
 		return true;
@@ -81,7 +81,7 @@ public class Tutorial : MyMono {
 	/// Declining still marks the tutorial as played, so it is recorded as played even though it
 	/// never ran.
 	/// </summary>
-	void tutorial2 (bool backToMainOnFailure, bool tutorialAnswer) {
+	void onTutorialAnswer (bool backToMainOnFailure, bool tutorialAnswer) {
 		if (!tutorialAnswer) {
 			playedTutorial = true;
 			MyPrefs.SetInt("playedTutorial", 1);
@@ -96,7 +96,7 @@ public class Tutorial : MyMono {
 			// fade cannot hide them again.
 			iTween.Stop(controlTips);
 			playSound();
-			touchesInfo.SetY(upX);
+			touchesInfo.SetY(upY);
 			touchesInfo.ResetText();
 			touchesInfo.FlashText("Press the left side of the screen\nfor a few seconds.");
 			Vector3 scale = touchesSprite.gameObject.transform.localScale;
@@ -195,7 +195,7 @@ public class Tutorial : MyMono {
 														touchesInfo.FlashText("Your birds can create poker figures.\nYou get bouns points for each one.\nTry to get all nine figures!");
 														delay(6, () => {
 															playSound();
-															touchesInfo.SetY(evenHigherX);
+															touchesInfo.SetY(evenHigherY);
 															touchesInfo.FlashText("There are also some power-ups.\nYou will find them in game.");
 															for (int i = 0; i < 5; ++i) {
 																// Five sample power-ups spaced 72 degrees apart,
@@ -231,20 +231,20 @@ public class Tutorial : MyMono {
 	/// screen instead of ending a played game.
 	/// </summary>
 	public void askForFigures (bool quickEndTutorial) {
-		ads.ask("Do you want to read about\nfigures & power-ups?", (detailsAnswer) => {
-			ads.clear();
+		question.ask("Do you want to read about\nfigures & power-ups?", (detailsAnswer) => {
+			question.clear();
 			if (detailsAnswer) {
 				touchesInfo.ClearText();
 				startLogic.HideRing();
 				ptakiLogic.KillBirds();
 				figuresLegend.ShowText();
 				// Each note waits for the player's confirmation before moving to the next legend.
-				ads.note("\n\n", (fok) => {
+				question.note("\n\n", (fok) => {
 					figuresLegend.ClearText();
 					powerupLegend.ShowText();
-					ads.note("\n\n", (pok) => {
+					question.note("\n\n", (pok) => {
 						powerupLegend.ClearText();
-						ads.clear();
+						question.clear();
 						ptakiLogic.ClearGame();
 						startLogic.Show();
 						optionsMenu.Hide(1);
