@@ -20,7 +20,7 @@ public class AdmobForWP8Test : MonoBehaviour
 	{
 		// The screen size is read once here, so the label keeps its start-up size if the screen
 		// later resizes.
-		m_ScreenRectangle = new Rect(0.0f, 0.0f, (float)Screen.width, (float)Screen.height);
+		m_ScreenRectangle = new Rect(0.0f, 0.0f, Screen.width, Screen.height);
 		m_DeviceName = DeviceInfo.GetDeviceName;
 		
 		m_GUIStyle = new GUIStyle();

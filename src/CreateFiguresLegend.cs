@@ -20,7 +20,7 @@ public class CreateFiguresLegend : MonoBehaviour {
 						guiTexts[0].guiText.text = possibilities[i].example();
 						// Shows full and half points; for example, 5 points shows "+5/+2" because
 						// the half is rounded down.
-						guiTexts[1].guiText.text = "" + possibilities[i].name() + "   +" + possibilities[i].points() + "/+" + (int)(possibilities[i].points()/2);
+						guiTexts[1].guiText.text = "" + possibilities[i].name() + "   +" + possibilities[i].points() + "/+" + possibilities[i].points()/2;
 						obj.transform.parent = transform;
 
 						Vector3 objPosition = obj.transform.position;

@@ -524,8 +524,7 @@ public class Figures
 			{
 				// ptakType indexes a four-slot array, so it must be 0..3 or this throws.
 				birdsCounts[bird.ptakType].count++;
-				// The & 31 keeps the shift within the 32 bits of an int.
-				birdsFlags |= 1 << (bird.ptakType & 31);
+				birdsFlags |= 1 << bird.ptakType;
 			}
 		}
 		

@@ -11,10 +11,9 @@ public class HalfCircleWave : IWave {
         int count = 9;
         int scaleStrategy = 0;
         for (int i = 0; i < count; ++i) {
-            int j = i;
             // Sizes alternate small and large, starting small; delays make the middle arrive
             // first.
-            my.SpawnObstacle(angle, j, count, scaleStrategy++ % 2 == 0 ? .5f : 1f, delays[i]);
+            my.SpawnObstacle(angle, i, count, scaleStrategy++ % 2 == 0 ? .5f : 1f, delays[i]);
         }
         return 0f;
 	}

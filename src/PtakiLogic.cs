@@ -597,7 +597,7 @@ public class PtakiLogic : MyMono  {
 		}
 		foreach (Ptak p in ptaki) {
 			// Each bird is sent only its offset from where it started.
-			p.ptak.SetChange(p.degree - (0 + p.originalDegree));
+			p.ptak.SetChange(p.degree - p.originalDegree);
 		}
 	}
 

@@ -8,10 +8,9 @@ public class QuatroWave : IWave {
 	public override float GenerateWave (WaveManager my, float angle) {
 		int count = 12;
 		for (int i = 0; i < count; i++) {
-			int j = i;
 			// Slots 0, 3, 6 and 9: four obstacles spaced 90 degrees apart.
-			if (j % 3 == 0) {
-				my.SpawnObstacle(angle, j, count, 1.15f);
+			if (i % 3 == 0) {
+				my.SpawnObstacle(angle, i, count, 1.15f);
 			}
 		}
 		return 0f;

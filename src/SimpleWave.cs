@@ -8,9 +8,8 @@ public class SimpleWave : IWave {
 	public override float GenerateWave (WaveManager my, float angle) {
 		int count = 5;
 		for (int i = 0; i < count; i++) {
-			int j = i;
 			// Five obstacles in a row centred on the angle, all arriving together.
-			my.SpawnObstacle(angle, j, count, 1);
+			my.SpawnObstacle(angle, i, count, 1);
 		}
 		return 0f;
 	}

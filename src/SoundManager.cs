@@ -155,7 +155,6 @@ public class SoundManager : MyMono {
 	public void PlayGround () {
 		if (!soundOn || ptaki.gameState == PtakiLogic.GameState.GAME_OVER)
 			return;
-		AudioSource onHit;
 		if (groundFrame != Time.frameCount) {
 			groundCount = 1;
 			groundFrame = Time.frameCount;
@@ -166,7 +165,6 @@ public class SoundManager : MyMono {
 				return;
 			}
 		} 
-		onHit = onGround [groundIndex ++ % onGround.Length];
-		onHit.Play();
+		onGround [groundIndex ++ % onGround.Length].Play();
 	}
 }

@@ -96,8 +96,8 @@ public class StartLogic : MyMono {
 			if (ptakiLogic.gameState == PtakiLogic.GameState.WELCOME_SCREEN) {
 				TextManager the = Find<TextManager>("the");
 				TextManager dodgers = Find<TextManager>("dodgers");
-				the.FlashText("THE", textStanding * 1f);
-				dodgers.FlashText("DODGERS", textStanding * 1f);
+				the.FlashText("THE", textStanding);
+				dodgers.FlashText("DODGERS", textStanding);
 				yield return new WaitForSeconds (pauseTime * 1.15f);
 				if (ptakiLogic.gameState == PtakiLogic.GameState.WELCOME_SCREEN) {
 					highscore.FlashText("Programming & Graphics", textStanding);

@@ -49,8 +49,7 @@ public class TextManager : MyMono
 
         ResetText();
 
-        position = defaultPosition;
-        base.transform.position = position;
+        base.transform.position = defaultPosition;
     }
 
     private void Start()
@@ -260,9 +259,9 @@ public class TextManager : MyMono
                 }
                 else if (transitions == TransitionType.MOVE_FROM_LEFT)
                 {
-                    Vector3 position2 = base.gameObject.transform.position;
-                    position2.x = -0.5f;
-                    base.gameObject.transform.position = position2;
+                    Vector3 position = base.gameObject.transform.position;
+                    position.x = -0.5f;
+                    base.gameObject.transform.position = position;
                 }
 
                 // Slides back to the rest coordinate on the same axis the text left on.

@@ -37,8 +37,7 @@ public class TouchButton : MyMono
 
             if (debugCube != null)
             {
-                Vector3 position2 = screenToWorld(lastPost, 5f);
-                debugCube.transform.position = position2;
+                debugCube.transform.position = screenToWorld(lastPost, 5f);
             }
         }
     }

@@ -14,10 +14,9 @@ public class TwinsWave : IWave
         int numObstacles  = 3;
 		for (int i = 0; i < numObstacles; i++)
 		{
-			int obsNum = i;
 			// With 3 slots this skips index 1, so only 0 and 2 spawn.
-			if(obsNum == numObstacles - 2) continue;
-			my.SpawnObstacle(angle, obsNum, numObstacles, 1.5f);
+			if(i == numObstacles - 2) continue;
+			my.SpawnObstacle(angle, i, numObstacles, 1.5f);
 		}
 		return 0;
 	}

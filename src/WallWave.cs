@@ -16,10 +16,9 @@ public class WallWave : IWave
         bool delayed = false;
 		for (int i = 0; i < numObstacles; i++)
 		{
-			int obsNum = i;
 			// Index 3 is skipped; 4 to 6 get delay 0.75.
-			if(obsNum == numObstacles / 2) delayed = true;
-			if(obsNum != numObstacles / 2) my.SpawnObstacle(angle, obsNum, numObstacles, 0.85f, delayed ? 0.75f : 0f);
+			if(i == numObstacles / 2) delayed = true;
+			if(i != numObstacles / 2) my.SpawnObstacle(angle, i, numObstacles, 0.85f, delayed ? 0.75f : 0f);
 			// Index 9 spawns seven times, delays 0 to 3.
 			my.SpawnObstacle(angle, 9, numObstacles, 1f, i * 0.5f);
 		}
