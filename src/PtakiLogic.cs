@@ -262,8 +262,8 @@ public class PtakiLogic : MyMono  {
 			figureExample.FlashText(figures.visualize(), 5f);
 			figuresMeta.SetPoints(figures.combinationCount);
 
-			// Nine unique figures sets the all-figures flag.
-			if (figures.uniqueIndex.Count == 9)
+			// Every figure seen sets the all-figures flag.
+			if (figures.uniqueIndex.Count == figures.possibilites.Length)
 			{
 				wszyFig.set(1);
 			}

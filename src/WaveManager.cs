@@ -251,10 +251,10 @@ public class WaveManager : MyMono {
 	}
 
 	public Vector3 CalculatePosition (float angle, int index, int elements) {
-		float angleInRad = 0.017453292f * angle;
+		float angleInRad = Mathf.Deg2Rad * angle;
 		// Centres the formation on the given angle: with 5 elements and 30 degree spacing the
 		// offsets run from -60 to +60.
-		float deltaInRad = 0.017453292f * ((elements - 1)* distribution / -2 + index * distribution);
+		float deltaInRad = Mathf.Deg2Rad * ((elements - 1)* distribution / -2 + index * distribution);
 		// Sin is used for x and cos for y, so angle 0 points up and angles grow clockwise.
 		float x = radius * Mathf.Sin(angleInRad + deltaInRad);
 		float y = radius * Mathf.Cos(angleInRad + deltaInRad);
