@@ -34,7 +34,7 @@ public class AdsTests : Play
 		Until("ad loaded: SmartBanner");
 	}
 
-	// Job 16: the first ad is requested from Chartboost a third of adFequency after start; once loaded it is shown on the start tap,
+	// The first ad is requested from Chartboost a third of adFequency after start; once loaded it is shown on the start tap,
 	// which then does not start the round; the next tap does.
 	[Fact]
 	public void LoadedInterstitialIsShownOnTheStartTapInsteadOfStarting()
@@ -145,7 +145,7 @@ public class AdsTests : Play
 			Plugin.Where(l => l.StartsWith("ad ") || l.StartsWith("chartboost ad")));
 	}
 
-	// Job 17: the plugin's scene draws the device name; request and show raise StaticInterop's events, which the host answers.
+	// The plugin's scene draws the device name; request and show raise StaticInterop's events, which the host answers.
 	[Fact]
 	public void PluginSceneShowsTheDeviceNameAndPassesTapsToTheHost()
 	{

@@ -5,7 +5,7 @@ using Xunit;
 
 public class FigureTests : Play
 {
-	// Job 6: a new mix of birds makes a figure 0.25 s later: bonus, "First …", picture, checklist,
+	// A new mix of birds makes a figure 0.25 s later: bonus, "First …", picture, checklist,
 	// count; a repeat gives half points; most birds and most figures are saved at game over.
 	[Fact]
 	public void MixOfBirdsMakesFiguresAndRecords()

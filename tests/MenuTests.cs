@@ -17,7 +17,7 @@ public class MenuTests : Play
 		Player.Run(0.1f);
 	}
 
-	// Job 11: cfg slides the options in, spread across; the bottom buttons are spread; a round hides both.
+	// The cfg button slides the options in, spread across; the bottom buttons are spread; a round hides both.
 	[Fact]
 	public void OptionsSlideInSpreadAcrossAndHideWhenARoundStarts()
 	{
@@ -53,7 +53,7 @@ public class MenuTests : Play
 		Assert.Null(Shown("cfg2"));
 	}
 
-	// Job 12: music cycles 1, 2, 3, off and round again; the choice, off included, outlives a reload.
+	// Music cycles 1, 2, 3, off and round again; the choice, off included, outlives a reload.
 	[Fact]
 	public void MusicCyclesTracksThenOffAndIsRemembered()
 	{
@@ -82,7 +82,7 @@ public class MenuTests : Play
 		Assert.True(Get<AudioSource>("music").isPlaying);
 	}
 
-	// Job 12: the sound switch silences the click and brings it back, kept under its own type's key.
+	// The sound switch silences the click and brings it back, kept under its own type's key.
 	[Fact]
 	public void SoundSwitchTurnsEffectsOffAndOnAndIsRemembered()
 	{

@@ -37,7 +37,7 @@ public class PowerUpTests : Play
 		return logic;
 	}
 
-	// Job 7: now and then a power-up comes in from the circle, starts working near the ring and floats
+	// Now and then a power-up comes in from the circle, starts working near the ring and floats
 	// there; an obstacle hitting it then destroys it.
 	[Fact]
 	public void PowerUpsAppearFlyInWorkNearTheRingAndObstaclesDestroyThem()

@@ -13,7 +13,7 @@ public class RoundTests : Play
 			Waves.SpawnObstacle(0, i, 12, 1);
 	}
 
-	// Job 2: the menu slides away, the first bird flies in and starts working, waves begin,
+	// The menu slides away, the first bird flies in and starts working, waves begin,
 	// the control tip shows (once a session), pause shows and restart replaces start.
 	[Fact]
 	public void StartingARoundBringsTheFirstBirdAndTheWaves()
@@ -43,7 +43,7 @@ public class RoundTests : Play
 		Assert.Null(Shown("controlTipInfo"));
 	}
 
-	// Job 3: the left half turns the ring counterclockwise, the right half clockwise, birds face the
+	// The left half turns the ring counterclockwise, the right half clockwise, birds face the
 	// way they turn, and with nothing pressed the ring drifts at the idle speed.
 	[Fact]
 	public void HoldingASideSteersTheRing()
@@ -66,7 +66,7 @@ public class RoundTests : Play
 		Assert.InRange(Speed, -27, -24);
 	}
 
-	// Job 5: a bird joins every newBirdFrequency seconds, birds in contact push apart, an obstacle
+	// A bird joins every newBirdFrequency seconds, birds in contact push apart, an obstacle
 	// kills the bird it hits, and the last death ends the game with its records saved.
 	[Fact]
 	public void BirdsJoinPushApartDieAndTheLastDeathEndsTheGame()

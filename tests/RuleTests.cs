@@ -101,7 +101,7 @@ public class RuleTests : Play
 		Assert.InRange(press.GetLastClickDuration(), 0, 0.03f);
 	}
 
-	// Job 8: pause stops time and brings the menu back; restart resumes the same round.
+	// Pause stops time and brings the menu back; restart resumes the same round.
 	[Fact]
 	public void PauseFreezesTheRoundAndRestartResumesIt()
 	{

@@ -24,7 +24,7 @@ public class ShareTests : Play
 		return Ptaki.najWyn;
 	}
 
-	// Job 13: share, Facebook and Twitter send the best score as it is at tap time; a tap during the pulse posts nothing.
+	// Share, Facebook and Twitter send the best score as it is at tap time; a tap during the pulse posts nothing.
 	[Fact]
 	public void ShareButtonsSendTheBestScoreOncePerPulse()
 	{
@@ -46,7 +46,7 @@ public class ShareTests : Play
 			"posted on Twitter: " + message, "shared: Share your score using: " + message }, Plugin);
 	}
 
-	// Issue 5: the SMS button shares the record the last game set, not 0.
+	// The SMS button shares the record the last game set, not 0.
 	[Fact]
 	public void SmsSharesTheRecordJustSet()
 	{
@@ -60,7 +60,7 @@ public class ShareTests : Play
 			Assert.Single(Plugin));
 	}
 
-	// Job 14: rate and more games open the store pages.
+	// Rate and more games open the store pages.
 	[Fact]
 	public void RateAndMoreGamesOpenTheStorePages()
 	{

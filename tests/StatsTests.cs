@@ -11,7 +11,7 @@ public class StatsTests : Play
 		Player.Run(2);
 	}
 
-	// Job 15: stats signs in, sends only the records better than those stored, shows the board;
+	// Stats signs in, sends only the records better than those stored, shows the board;
 	// once signed in it only shows the board; trophy shows the achievements.
 	[Fact]
 	public void StatsSendsImprovedRecordsAndTrophyShowsAchievements()

@@ -15,7 +15,7 @@ public class TutorialTests : Play
 
 	static void Tip(string text, float seconds) { Until(() => (Shown("controlTipInfo") ?? "").StartsWith(text), seconds); }
 
-	// Job 9: yes on the first start runs the guided steps up to the legends question; no then ends it.
+	// Yes on the first start runs the guided steps up to the legends question; no then ends it.
 	[Fact]
 	public void FirstStartTutorialGuidesThroughEveryStep()
 	{
@@ -55,7 +55,7 @@ public class TutorialTests : Play
 		Assert.False(PlayerPrefs.HasKey("najWyn")); // tutorial points are no record
 	}
 
-	// Job 9: no on the first start marks the tutorial played and starts the game with the control tip.
+	// No on the first start marks the tutorial played and starts the game with the control tip.
 	[Fact]
 	public void DecliningTheTutorialStartsTheGame()
 	{
@@ -71,7 +71,7 @@ public class TutorialTests : Play
 		Assert.Equal("Incoming wave: Basic", Shown("next"));
 	}
 
-	// Job 9: help offers the tutorial again from the menu; no and no again bring the menu back.
+	// Help offers the tutorial again from the menu; no and no again bring the menu back.
 	[Fact]
 	public void HelpOffersTheTutorialAndNoReturnsToTheMenu()
 	{
@@ -91,7 +91,7 @@ public class TutorialTests : Play
 		Assert.Empty(Ptaki.birds);
 	}
 
-	// Job 10: yes to the legends shows the nine figures with points, then the power-ups, then the menu.
+	// Yes to the legends shows the nine figures with points, then the power-ups, then the menu.
 	[Fact]
 	public void LegendsShowFiguresThenPowerUpsThenTheMenu()
 	{

@@ -6,7 +6,7 @@ using Xunit;
 
 public class WaveTests : Play
 {
-	// Job 4: the first wave is announced and spawns five obstacles on the circle, 30 degrees apart, that
+	// The first wave is announced and spawns five obstacles on the circle, 30 degrees apart, that
 	// fly straight to the centre; there each scores a point per bird (two birds here, steered clear),
 	// the counter ticks up and the theme colour changes every changeThemeEvery points.
 	[Fact]

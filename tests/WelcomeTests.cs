@@ -3,7 +3,7 @@ using Xunit;
 
 public class WelcomeTests : Play
 {
-	// Job 1: the camera fades in, music plays with its track number, credits roll, start is shown; the
+	// The camera fades in, music plays with its track number, credits roll, start is shown; the
 	// options panel, with the track number, is hidden at once, not slid away.
 	[Fact]
 	public void WelcomeScreenFadesInPlaysMusicAndRollsCredits()
