@@ -96,7 +96,7 @@ public class PtakLogic : MyMono
 				soundManager.Play(soundManager.onRunOut);
 			}
 			delay(0.75f, ()=>{
-					powerType = PowerupLogic.PowerType.NONE;;
+					powerType = PowerupLogic.PowerType.NONE;
 					powerAttribute = null;
 				});
 		}
