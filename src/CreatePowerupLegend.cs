@@ -9,7 +9,6 @@ public class CreatePowerupLegend : MyMono {
 				// PowerUpManager.
 				template.SetActive(false);
 
-				Figures figures = new Figures();
 				PowerUpManager powerUps = Find<PowerUpManager>("ptaki");
 				GameObject[] possibilities = powerUps.powerUpTemplates;
 
